@@ -136,6 +136,8 @@ namespace IxsaVo
             StartPosition = FormStartPosition.Manual;
             Text = "DeskTopCapture";
             Load += FrmScreen_Load;
+            FormClosing += DeskTopCapture_FormClosing;
+            FormClosed += DeskTopCapture_FormClosed;
             ResumeLayout(false);
             PerformLayout();
         }
