@@ -52,11 +52,12 @@ namespace IxsaVo
 
         private void btnScreenCaptureWithInterval_Click(object sender, EventArgs e)
         {
+            if (IsRunning) return;
             IsRunning = true;
             Task.Run(() =>
             {
                 // Stop and form closing clear this flag; the loop ends only after its current
-                // sleep.
+                // sleep. An error that ends the loop clears it too, so the next click starts anew.
                 while (IsRunning)
                     if (IsRunning)
                     {
@@ -75,10 +76,10 @@ namespace IxsaVo
                         var interval = 3;
                         // Text that is not a whole number gives 3 seconds; "30" gives a 30 000 ms
                         // sleep, and 0 gives back-to-back shots.
-                        if (!int.TryParse(txtInterval.Text, out interval)) interval = 3;
+                        if (!int.TryParse((string)Invoke(new Func<string>(() => txtInterval.Text)), out interval)) interval = 3;
                         Thread.Sleep(1000 * interval);
                     }
-            });
+            }).ContinueWith(_ => IsRunning = false, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -131,7 +132,10 @@ namespace IxsaVo
         private void btnVedio_Click(object sender, EventArgs e)
         {
             // 定义视频文件名和参数  
-            var filename = $"C:\\Auto\\Images\\output{DateTime.Now.Ticks}.wmv";
+            // Like a screenshot, the video goes into the folder in the box, or the default one.
+            var filePath = string.IsNullOrEmpty(txtFolderPath.Text) ? "C:\\Auto\\Images" : txtFolderPath.Text;
+            Directory.CreateDirectory(filePath);
+            var filename = $"{filePath}\\output{DateTime.Now.Ticks}.wmv";
             // FileMode.Create replaces any file of the same name.
             using (var fileStream = new FileStream(filename, FileMode.Create))
             {
@@ -151,7 +155,8 @@ namespace IxsaVo
                             //清除窗口
                             graphics.Clear(Color.Black);
                             //绘制图形
-                            graphics.DrawString($"Frame {i}", new Font("Arial", 24), Brushes.White, new PointF(10, 10));
+                            using var font = new Font("Arial", 24);
+                            graphics.DrawString($"Frame {i}", font, Brushes.White, new PointF(10, 10));
                         }
 
                         // 将图像帧写入视频流  

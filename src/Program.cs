@@ -28,8 +28,9 @@ namespace IxsaVo
                 ApplicationConfiguration.Initialize();
                 Application.Run(new FrmScreen());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString(), "DeskTopCapture");
             }
             finally
             {

@@ -166,11 +166,13 @@ namespace IxsaVo.Tests
         }
 
         [Fact]
-        public void VedioCapture_Writes100BmpFramesOf640x480()
+        public void VedioCapture_Writes100BmpFramesOf640x480_IntoTheBoxFolder_MadeIfMissing()
         {
             var form = Shown();
+            var folder = Path.Combine(_dir, "new", "video");
+            form.Controls["txtFolderPath"].Text = folder;
             Click(form, "btnVedio");
-            var video = Assert.Single(Files(Path.Combine(_dir, "C:\\Auto\\Images"), "output"));
+            var video = Assert.Single(Files(folder, "output"));
             Assert.EndsWith(".wmv", video);
             var bytes = File.ReadAllBytes(video);
             var frameLength = BitConverter.ToInt32(bytes, 2);
