@@ -78,7 +78,7 @@ namespace IxsaVo
             btnStop.TabIndex = 10;
             btnStop.Text = "Stop";
             btnStop.UseVisualStyleBackColor = true;
-            btnStop.Click += button1_Click;
+            btnStop.Click += btnStop_Click;
             // 
             // txtInterval
             // 
@@ -106,7 +106,7 @@ namespace IxsaVo
             btnDeskTop.TabIndex = 7;
             btnDeskTop.Text = "Capture Screen";
             btnDeskTop.UseVisualStyleBackColor = true;
-            btnDeskTop.Click += button2_Click;
+            btnDeskTop.Click += btnDeskTop_Click;
             // 
             // btnVedio
             // 

@@ -82,12 +82,12 @@ namespace IxsaVo
             }).ContinueWith(_ => IsRunning = false, TaskContinuationOptions.OnlyOnFaulted);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnStop_Click(object sender, EventArgs e)
         {
             IsRunning = false;
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnDeskTop_Click(object sender, EventArgs e)
         {
             TakeScreenShot();
         }
