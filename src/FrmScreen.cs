@@ -67,11 +67,11 @@ namespace IxsaVo
                         {
                             // The previous TopLevel value is restored after the capture, so the
                             // form ends as it started.
-                            var isOn = TopLevel;
+                            var wasTopLevel = TopLevel;
                             TopLevel = false;
                             TakeScreenShot();
                             SendToBack();
-                            TopLevel = isOn;
+                            TopLevel = wasTopLevel;
                         }));
                         var interval = 3;
                         // Text that is not a whole number gives 3 seconds; "30" gives a 30 000 ms
