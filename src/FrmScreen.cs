@@ -145,6 +145,7 @@ namespace IxsaVo
                 // 创建视频写入流  
                 var videoWriter = new VideoWriter(fileStream, videoWidth, videoHeight, frameRate); // 假设宽度640, 高度480, 帧率30fps  
 
+                using var font = new Font("Arial", 24);
                 // 示例：向视频写入100帧图像  
                 for (var i = 0; i < 100; ++i)
                     // 创建一个图像用于写入视频，这里仅为示例图像
@@ -155,7 +156,6 @@ namespace IxsaVo
                             //清除窗口
                             graphics.Clear(Color.Black);
                             //绘制图形
-                            using var font = new Font("Arial", 24);
                             graphics.DrawString($"Frame {i}", font, Brushes.White, new PointF(10, 10));
                         }
 
